@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// This component has no behaviour.
+/// </summary>
+public class oilDrumBlast : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
