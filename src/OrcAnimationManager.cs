@@ -150,6 +150,7 @@ public class OrcAnimationManager : MonoBehaviour {
 
 
 		if (!isDead && !GateHealth.instance.isGameOver) {
+			GateHealth.instance.gateHealth--;
 			Invoke ("Attack", 3.0f);
 		}
 		else {
