@@ -104,7 +104,6 @@ namespace UnityEngine {
 		internal bool awake;
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } }
 		internal override bool dead { get { return gameObject.dead; } }
 
