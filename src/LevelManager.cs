@@ -45,12 +45,12 @@ public class LevelManager : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		// This runs every frame once the count reaches zero, so OnLevelCompleteDM is called
-		// repeatedly, not once.
+		// Once the count reaches zero, OnLevelCompleteDM is called once and this check stops.
 		if (currentLevelKills <= 0 && currentlevelIndex != 0) {
 			
 			Debug.Log ("OnLevelCompleteDM");
 			GuiManager.instance.OnLevelCompleteDM ();
+			enabled = false;
 		}
 	}
 

@@ -55,19 +55,18 @@ public class OilDrum : MonoBehaviour {
 			fireParticles.SetActive (true);
 			onceFlag = false;
 
-			Enemy1.gameObject.GetComponent<DamageManager> ().hp = 0;
-			Enemy2.gameObject.GetComponent<DamageManager> ().hp = 0;
-			Enemy3.gameObject.GetComponent<FollowPath> ().enabled = true;
-			Enemy4.gameObject.GetComponent<FollowPath> ().enabled = true;
-			Enemy5.gameObject.GetComponent<FollowPath> ().enabled = true;
+			if (Enemy1) Enemy1.gameObject.GetComponent<DamageManager> ().hp = 0;
+			if (Enemy2) Enemy2.gameObject.GetComponent<DamageManager> ().hp = 0;
+			if (Enemy3) Enemy3.gameObject.GetComponent<FollowPath> ().enabled = true;
+			if (Enemy4) Enemy4.gameObject.GetComponent<FollowPath> ().enabled = true;
+			if (Enemy5) Enemy5.gameObject.GetComponent<FollowPath> ().enabled = true;
 			SoundManager.instance.SoundAudioSource.Play ();
 		}
 
 	}
 
 	/// <summary>
-	/// Enemy1 and Enemy2 are checked because they may already have been destroyed; Enemy3 to 5 are
-	/// assumed to still exist.
+	/// Each enemy is checked because it may already have been destroyed.
 	/// </summary>
 	public void EnemyKilledFirst(){
 		if (Enemy1) {
@@ -80,9 +79,9 @@ public class OilDrum : MonoBehaviour {
 			Enemy2.GetComponent<Animation> ().CrossFade ("RunForwardFastNoGun");
 		}
 
-		Enemy3.gameObject.GetComponent<FollowPath> ().enabled = true;
-		Enemy4.gameObject.GetComponent<FollowPath> ().enabled = true;
-		Enemy5.gameObject.GetComponent<FollowPath> ().enabled = true;
+		if (Enemy3) Enemy3.gameObject.GetComponent<FollowPath> ().enabled = true;
+		if (Enemy4) Enemy4.gameObject.GetComponent<FollowPath> ().enabled = true;
+		if (Enemy5) Enemy5.gameObject.GetComponent<FollowPath> ().enabled = true;
 
 	}
 }

@@ -62,12 +62,12 @@ public class OrcAnimationManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Guarded by onceFlag, so a kill is counted at most once, and never after OrcDamage has
-	/// cleared the flag.
+	/// Guarded by isDead, so a kill is counted at most once, also after OrcDamage has cleared
+	/// onceFlag.
 	/// </summary>
 	public void Die(){
 		
-		if (onceFlag) {
+		if (!isDead) {
 
 			// Cancels the repeating attack so a dead orc stops striking.
 			CancelInvoke ("Attack");
@@ -100,7 +100,7 @@ public class OrcAnimationManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Plays the damage reaction only once; clearing onceFlag also blocks later Run and Die calls.
+	/// Plays the damage reaction only once; clearing onceFlag also blocks later Run calls.
 	/// </summary>
 	public void OrcDamage(){
 		

@@ -27,8 +27,8 @@ public class TypeWriterEffect : MonoBehaviour {
 			// Characters are appended to whatever text is already there.
 			textComponent.text += letter;
 
-			// A char's hash code is its code, so 32 is the space character; spaces make no sound.
-			if (typeSound && letter.GetHashCode () != 32) {
+			// Spaces make no sound.
+			if (typeSound && letter != ' ') {
 				audio.PlayOneShot (typeSound);
 			}
 			yield return new WaitForSeconds (delayTime);

@@ -213,11 +213,17 @@ public class GameTests {
 	[Fact]
 	public void EnemyShotFirstSetsTheOthersRunning () {
 		StartLevel (1);
-		Play ("aim Enemy4\nclick Shoot\nwait 0.1");
-		Assert.Null (Get ("Enemy4"));
-		Assert.True (Get<FollowPath> ("Enemy1").enabled && Get<FollowPath> ("Enemy5").enabled);
+		Play ("aim Enemy1\nclick Shoot\nwait 0.1");
+		Assert.Null (Get ("Enemy1"));
+		Assert.True (Get<FollowPath> ("Enemy2").enabled && Get<FollowPath> ("Enemy5").enabled);
 		Assert.Equal ("RunForwardFastNoGun", Get<Animation> ("Enemy2").clip);
 		Assert.Equal (6, LevelManager.instance.currentLevelKills);
+		// The blast and later shots pass over the enemies already gone.
+		Play ("aim OilDrum\nclick Shoot\nwait 0.1\naim Enemy3\nclick Shoot\naim Enemy4\nclick Shoot\nwait 0.1");
+		Assert.True (SoundManager.instance.SoundAudioSource.isPlaying);
+		Assert.Null (Get ("Enemy2"));
+		Assert.Null (Get ("Enemy4"));
+		Assert.Equal (3, LevelManager.instance.currentLevelKills);
 	}
 
 	[Fact]
@@ -233,6 +239,7 @@ public class GameTests {
 		Assert.Equal (0, Time.timeScale);
 		Assert.Contains ("Interstitial ad", log.ToString ());
 		Assert.Equal (1, PlayerPrefs.GetInt ("unlockedlevel"));
+		Assert.Equal (2, log.ToString ().Split ("Level complete GUI").Length);
 		Play ("click Next");
 		Assert.Equal (0, Host.scene);
 		Assert.Equal (1, Panel);

@@ -76,7 +76,9 @@ namespace UnityEngine {
 			active = value;
 		}
 
+		// A destroyed object can't be used any more.
 		public T GetComponent<T> () where T : class {
+			if (dead) throw new InvalidOperationException (name + " has been destroyed");
 			foreach (Component c in components)
 				if (c is T) return c as T;
 			return null;
